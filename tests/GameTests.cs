@@ -6,6 +6,7 @@ public class GameTests {
 	public GameTests() {
 		Application.scene.Clear();
 		Time.timeScale = 1;
+		Input.axes.Clear();
 		Program.Level0();
 		cart = GameObject.Find("Cart");
 	}
@@ -44,7 +45,6 @@ public class GameTests {
 		Assert.Equal(3, jumps);
 		Assert.Contains("Jumps: 0", GUI.labels);
 		for(int i = 0; i < 9000 && Time.timeScale > 0; i++) Application.Frame();
-		Input.axes.Clear();
 		Assert.Equal(new[] { "BUY FULL GAME TO CONTINUE SCORE AND UNLOCK HARDCORE MODE!", "Record Jumps (Noob mode): 51", "Record Jumps (Harcore mode): 0", "Jumps: 51" }, GUI.labels);
 	}
 
