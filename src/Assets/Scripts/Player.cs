@@ -41,10 +41,8 @@ public class Player : MonoBehaviour {
 			hasTouched = true; 
 		}
 
-		Vector2 pos = rigidbody2D.velocity;
-		
 		//So player does not get stuck on walls, starts
-		if(pos.x == 0)
+		if(rigidbody2D.velocity.x == 0)
 		{
 			transform.position = new Vector2(transform.position.x+0.1f, transform.position.y);
 		}
